@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// Sets the orthographic size from the screen aspect ratio rounded to two decimals, for example
+/// 1920/1080 gives 1.78 and a size of 3.45.
+/// </summary>
+public class managercamera : MonoBehaviour
+{
+    void Start()
+    {
+    }
+    
+
+    void EnableCamera()
+    {   
+        float width = (float)Screen.width / (float)Screen.height;
+        float roundA = Mathf.Round(width * 100) / 100;
+        // Exact float equality only works because both sides are rounded to two places; aspects
+        // not listed fall back to 3.34.
+        if(roundA == 1.67f)
+        {
+            GetComponent<Camera>().orthographicSize = 3.34f;
+        } 
+        else if(roundA == 1.78f)
+        {
+            GetComponent<Camera>().orthographicSize = 3.45f;
+        }
+        else if(roundA == 1.71f)
+        {
+            GetComponent<Camera>().orthographicSize = 3.55f;
+        }
+        else if(roundA == 1.6f)
+        {
+            GetComponent<Camera>().orthographicSize = 3.65f;
+        }
+        else if(roundA == 1.5f)
+        {
+            GetComponent<Camera>().orthographicSize = 3.6f;
+        }
+        else
+        {
+            GetComponent<Camera>().orthographicSize = 3.34f;
+        }
+    }
+}
