@@ -18,6 +18,9 @@ public class Loaddatajson : MonoBehaviour {
 	private string urlicon;
 	private List<Listgame> Listlinkgame = new List<Listgame> ();
 	private int valuechek;
+	//settings: the connection check and the list of games
+	public string urlcheck = "http://google.com";
+	public string urlmoregame = "http://203.0.113.10/moregame.txt";
 
 	void Start () {
 		StartCoroutine (checkInternetConnection ());
@@ -31,7 +34,7 @@ public class Loaddatajson : MonoBehaviour {
 		StartCoroutine (Getimage ());
 	}
 	IEnumerator checkInternetConnection(){
-		WWW www = new WWW ("http://google.com");
+		WWW www = new WWW (urlcheck);
 		yield return www;
 		if (www.error != null) {
 			showads.SetActive (false);
@@ -68,7 +71,7 @@ public class Loaddatajson : MonoBehaviour {
 	}
 
 	IEnumerator Check(){
-		WWW w=new WWW("http://203.0.113.10/moregame.txt");
+		WWW w=new WWW(urlmoregame);
 		yield return w;
 		if(w.error!=null){
 			Debug.Log("Error .. "+w.error);
