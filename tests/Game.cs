@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -31,6 +32,40 @@ public sealed class Game : IDisposable
         int from = output.GetStringBuilder().Length;
         foreach (string command in commands) Host.Command(command);
         return output.ToString().Substring(from);
+    }
+
+    /// <summary>An enemy of that prefab and star in front of the player at its spawn.</summary>
+    public GameObject Enemy(GameObject prefab, int star)
+    {
+        var enemy = UnityEngine.Object.Instantiate(prefab, new Vector3(2.28f, 0.9f, 0), Quaternion.identity);
+        enemy.GetComponent<Emty>()._starenamy = star;
+        ManaGer.Instance._emtyinsceen.Add(enemy);
+        Do("wait");
+        return enemy;
+    }
+
+    /// <summary>An enemy's shot, fired as Emty.Update fires one.</summary>
+    public void Shoot(float x, float y, float angle)
+    {
+        var bullet = ManaGer.Instance.GetBulletEmty();
+        bullet.transform.position = new Vector3(x, y, 0);
+        bullet.transform.eulerAngles = new Vector3(0, 0, angle);
+        bullet.SetActive(true);
+    }
+
+    /// <summary>Plays the level to a win: the enemies are frozen, and each that comes is put in
+    /// front of the player and shot. Returns what was printed until the result screen showed.</summary>
+    public string Win(int level)
+    {
+        string printed = Do("click level " + level, "wait 2");
+        ManaGer._itemFreeze = true;
+        for (int i = 0; i < 300 && !Scene.ui._lostmenu.activeSelf; i++)
+        {
+            var enemy = ManaGer.Instance._emtyinsceen.FirstOrDefault(e => e.activeSelf);
+            if (enemy != null) enemy.transform.position = new Vector3(2.28f, 0.9f, 0);
+            printed += Do(enemy != null ? "click fire" : "wait", "wait 0.3");
+        }
+        return printed;
     }
 
     public void Dispose()
