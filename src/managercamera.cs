@@ -8,6 +8,7 @@ public class managercamera : MonoBehaviour
 {
     void Start()
     {
+        EnableCamera();
     }
     
 
