@@ -68,8 +68,13 @@ public static class Host
     static void Show()
     {
         Console.WriteLine("panels: " + string.Join(" ", Scene.panels.Where(p => p.activeInHierarchy).Select(p => p.name)));
+        Console.WriteLine("buttons: " + string.Join(" ", Scene.buttons.Where(b => b.Value.activeInHierarchy).Select(b => b.Key)));
         foreach (var g in Engine.Objects().Where(g => g.activeInHierarchy && g.GetComponent<Text>() != null && g.GetComponent<Text>().enabled))
             Console.WriteLine("text " + g.transform.parent.name + "/" + g.name + ": " + g.GetComponent<Text>().text);
+        foreach (var level in Scene.ui.listmenu.Where(l => l.activeInHierarchy))
+            Console.WriteLine(level.name + (level.transform.GetChild(2).gameObject.activeSelf ? " locked" : " open") + " stars "
+                + level.transform.GetChild(0).GetChild(3).Cast<Transform>().Count(s => s.gameObject.activeSelf));
+        Console.WriteLine("camera size " + Camera.main.orthographicSize.ToString(CultureInfo.InvariantCulture) + " on " + Screen.width + "x" + Screen.height);
         Console.WriteLine("counter: " + Scene.ui.listshowcountemty.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf));
         var player = Playermuving.Instance;
         Console.WriteLine("player " + At(player.transform) + " facing " + facing[(int)Math.Round(player.transform.GetChild(3).eulerAngles.z / 90) % 4]
