@@ -312,6 +312,12 @@ public class UImanager : MonoBehaviour
             // On a win, the star count comes from Playermuving.GetStarlv and drives the star
             // animation.
             GetComponent<Animator>().SetInteger("star", Playermuving.GetStarlv);
+            // The level's button shows the best stars won on it.
+            if(Playermuving.GetStarlv > PlayerPrefs.GetInt("starlv" + select.ToString()))
+            {
+                PlayerPrefs.SetInt("starlv" + select.ToString(), Playermuving.GetStarlv);
+                PlayerPrefs.Save();
+            }
         }
         else
         {

@@ -93,7 +93,7 @@ public class BulletTests
     public void Killing_the_last_enemy_counts_up_the_result_saves_the_best_score_and_offers_the_next_level()
     {
         using var game = new Game();
-        string printed = game.Win(1);
+        string printed = game.Do("click level 1", "wait 2") + game.Win();
         Assert.Equal("", Scene.ui._txt_atltol.text);
         printed += game.Do("wait 3");
         var ui = Scene.ui;

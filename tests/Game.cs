@@ -53,11 +53,11 @@ public sealed class Game : IDisposable
         bullet.SetActive(true);
     }
 
-    /// <summary>Plays the level to a win: the enemies are frozen, and each that comes is put in
+    /// <summary>Plays the level on to a win: the enemies are frozen, and each that comes is put in
     /// front of the player and shot. Returns what was printed until the result screen showed.</summary>
-    public string Win(int level)
+    public string Win()
     {
-        string printed = Do("click level " + level, "wait 2");
+        string printed = "";
         ManaGer._itemFreeze = true;
         for (int i = 0; i < 300 && !Scene.ui._lostmenu.activeSelf; i++)
         {
