@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public class LeaderBoard : MonoBehaviour {
     void Start () {
-        
+        PlayGamesPlatform.Activate();
 	}
 
     public void LogIn()
@@ -27,7 +27,7 @@ public class LeaderBoard : MonoBehaviour {
     
     public void OnShowLeaderBoard()
     {
-        
+        Social.ShowLeaderboardUI();
     }
 
     public void OnAddScoreToLeaderBoard()
@@ -58,7 +58,7 @@ public class LeaderBoard : MonoBehaviour {
 
     public void OnLogOut()
     {
-        
+        PlayGamesPlatform.Instance.SignOut();
     }
 
 }
