@@ -31,12 +31,12 @@ public static class Host
                 case "press": Input.Press(Enum.Parse<KeyCode>(w[1], true)); break;
                 case "release": Input.Release(Enum.Parse<KeyCode>(w[1], true)); break;
                 case "click": Scene.Click(w[1], w.Length > 2 ? w[2] : null); break;
-                case "tile":
+                case "tile" when Scene.brush != null && typeof(runeditor).GetField("_" + w[1]) != null:
                     typeof(runeditor).GetField("_" + w[1]).SetValue(Scene.brush, true);
                     Engine.Step();
                     typeof(runeditor).GetField("_" + w[1]).SetValue(Scene.brush, false);
                     break;
-                case "move":
+                case "move" when Scene.brush != null:
                     Scene.brush.transform.position = new Vector3(Number(w[1]), Number(w[2]), Scene.brush.transform.position.z);
                     break;
                 case "show":
@@ -46,7 +46,7 @@ public static class Host
                 default: Console.WriteLine("unknown command: " + line); break;
             }
         }
-        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is NullReferenceException)
+        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
         {
             Console.WriteLine("cannot do that: " + line);
         }

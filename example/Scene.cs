@@ -290,6 +290,8 @@ public static class Scene
     /// <summary>The level editor's scene: a brush that lays tiles under its parent and snaps to the grid.</summary>
     public static void Editor()
     {
+        buttons.Clear();
+        panels.Clear();
         var tiles = Go("tiles");
         var g = Go("brush", x: 0.48f, y: 0.48f);
         brush = g.AddComponent<runeditor>();

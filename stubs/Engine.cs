@@ -408,7 +408,6 @@ namespace UnityEngine
     public static class Time
     {
         internal static double now;
-        public static float time => (float)now;
         public static float deltaTime { get; internal set; }
         public static float timeScale = 1f;
     }
@@ -510,7 +509,6 @@ namespace UnityEngine
         public static void InitState(int seed) => random = new System.Random(seed);
         /// <summary>The upper bound is left out.</summary>
         public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
-        public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
     }
 }
 

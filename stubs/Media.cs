@@ -38,11 +38,10 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture;
-        public Rect rect;
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture };
     }
 
-    /// <summary>Keeps its parameters (a trigger reads as a set bool) and the state it was told to play.</summary>
+    /// <summary>Keeps its parameters, triggers among them, and the state it was told to play.</summary>
     public class Animator : Behaviour
     {
         Dictionary<string, object> parameters = new Dictionary<string, object>();
@@ -50,7 +49,6 @@ namespace UnityEngine
         public void SetInteger(string name, int value) => parameters[name] = value;
         public int GetInteger(string name) => parameters.TryGetValue(name, out object v) ? (int)v : 0;
         public void SetBool(string name, bool value) => parameters[name] = value;
-        public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && (bool)v;
         public void SetTrigger(string name) => parameters[name] = true;
         public void Play(string stateName) => state = stateName;
         internal override Component Copy()
@@ -72,7 +70,6 @@ namespace UnityEngine
         static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly byte[] bytes = new byte[0];
         public string error;
-        public bool isDone => true;
 
         public WWW(string url)
         {
