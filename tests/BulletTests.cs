@@ -61,7 +61,7 @@ public class BulletTests
         {
             var taken = UnityEngine.Object.Instantiate(ManaGer.Instance.allitem[item], player.transform.position, Quaternion.identity);
             ManaGer.Instance.listgameitem.Add(taken);
-            game.Do("wait 0.1");
+            Assert.Contains("sound item", game.Do("wait 0.1"));
             Assert.True(taken == null);
         }
         Assert.False(player._neverdie);
@@ -103,6 +103,7 @@ public class BulletTests
         Assert.Equal(new[] { "18", "1800", "2", "400", "0", "20", "2200", "2200" }, shown.Select(t => t.text));
         Assert.Equal(2200, PlayerPrefs.GetInt("hightscore"));
         Assert.Equal("aninewbest", ui.aniamtionshowbestcoin.GetComponent<Animator>().state);
+        Assert.Contains("sound win", printed);
         Assert.Contains("sound newbest", printed);
 
         game.Do("click again", "wait 0.1");

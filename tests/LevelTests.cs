@@ -84,7 +84,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void Enemies_move_one_way_at_a_time_turn_when_blocked_blink_with_an_item_and_stop_while_frozen()
+    public void Enemies_move_one_way_at_a_time_turn_when_blocked_fire_blink_with_an_item_and_stop_while_frozen()
     {
         using var game = new Game();
         game.Do("click level 1", "wait 4");
@@ -106,12 +106,15 @@ public class LevelTests
         foreach (var (c, r) in new[] { (11, 7), (12, 7), (13, 7), (14, 7), (11, 8), (14, 8), (11, 9), (14, 9), (11, 10), (12, 10), (13, 10), (14, 10) })
             UnityEngine.Object.Instantiate(ManaGer.Instance._tille, new Vector3(c * 0.24f, 6 - r * 0.24f, 0), Quaternion.identity);
         var facing = new HashSet<float>();
-        for (int i = 0; i < 40; i++)
+        bool fired = false;
+        for (int i = 0; i < 200; i++)
         {
-            game.Do("wait 0.1");
+            game.Do("wait");
             facing.Add(enemy.transform.GetChild(0).eulerAngles.z);
+            fired |= ManaGer.Instance.bulletemty.Any(b => b.activeSelf);
         }
         Assert.True(facing.Count >= 3);
+        Assert.True(fired);
         Assert.True(Vector3.Distance(new Vector3(3f, 3.96f, 0), enemy.transform.position) < 0.03f);
 
         var free = ManaGer.Instance._emtyinsceen[1].transform;
