@@ -285,6 +285,7 @@ public static class Scene
         json.urlcheck = "http://127.0.0.1:" + adsPort + "/";
         json.urlmoregame = "http://127.0.0.1:" + adsPort + "/moregame.txt";
         board = Go("LeaderBoard").AddComponent<LeaderBoard>();
+        board.idleaderboard = "bestscore";
     }
 
     /// <summary>The level editor's scene: a brush that lays tiles under its parent and snaps to the grid.</summary>

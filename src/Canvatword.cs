@@ -40,7 +40,7 @@ public class Canvatword : MonoBehaviour {
 		_object.SetActive (true);
 		for (int i = 0; i < 25; i++) {
 			yield return new WaitForSeconds(0.02f);
-			transform.Translate (0, 0.02f, 0);
+			_object.transform.Translate (0, 0.02f, 0);
 		}
 		 _object.SetActive (false);
 	

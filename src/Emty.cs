@@ -281,9 +281,9 @@ public class Emty : MonoBehaviour
 
     private void OnTriggerExit2D(Collider2D other)
     {
-        if (other.gameObject.tag == "emty")
+        if (other.gameObject.tag == "emty" || other.gameObject.tag == "player")
         {
-            // Solid colliders come back only after leaving another enemy, not the player.
+            // Solid colliders come back after leaving another enemy or the player.
             StartCoroutine(Delayforexit(gameObject, other.gameObject));
         }
     }
@@ -297,7 +297,7 @@ public class Emty : MonoBehaviour
             _this.gameObject.GetComponent<BoxCollider2D>().isTrigger = false;
             _this.gameObject.GetComponent<EdgeCollider2D>().isTrigger = false;
         }
-        if (other.gameObject != null)
+        if (other.gameObject != null && other.gameObject.tag == "emty")
         {
             other.gameObject.GetComponent<BoxCollider2D>().isTrigger = false;
             other.gameObject.GetComponent<EdgeCollider2D>().isTrigger = false;

@@ -22,7 +22,7 @@ public class EscapeEvent : MonoBehaviour {
 	}
 
 	void Update () {
-		if (Input.GetKeyDown (KeyCode.A)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			GetStyleAction(_onstyke);
 
 		}

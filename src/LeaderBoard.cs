@@ -5,6 +5,8 @@ using UnityEngine.SocialPlatforms.GameCenter;
 using UnityEngine.UI;
 
 public class LeaderBoard : MonoBehaviour {
+    //setting: the id of the leaderboard that scores go to
+    public string idleaderboard;
     void Start () {
         PlayGamesPlatform.Activate();
 	}
@@ -36,7 +38,7 @@ public class LeaderBoard : MonoBehaviour {
         {
             // The prefs key "hightscore" is spelled this way and must match wherever the best
             // score is saved, or 0 is reported.
-            Social.ReportScore(PlayerPrefs.GetInt("hightscore"), "YOUR_LEADERBOARD_ID", (bool success) =>
+            Social.ReportScore(PlayerPrefs.GetInt("hightscore"), idleaderboard, (bool success) =>
             {
                 if (success)
                 {

@@ -44,6 +44,7 @@ public class Playermuving : MonoBehaviour
     float z;
     Vector3 velocity = Vector3.zero;
     public float _speedfolow=10f;
+    Coroutine delayspawn;
     private void Start()
     {
         soundmuving = Camera.main.gameObject.transform.GetChild(1).gameObject;
@@ -297,7 +298,11 @@ public class Playermuving : MonoBehaviour
             {
                 _life--;
                 UImanager.Instance.GetTexLife(_life);
-                StartCoroutine(DeLayAnimationNotDie(5f, 1.5f));
+                if(delayspawn != null)
+                {
+                    StopCoroutine(delayspawn);
+                }
+                delayspawn = StartCoroutine(DeLayAnimationNotDie(5f, 1.5f));
                 _muvingtaget.transform.position = new Vector2(2.281f, 0.12f);
                 transform.GetChild(0).gameObject.transform.eulerAngles = new Vector3(0f, 0f, 0f);
                 // Called whenever a life is lost, not tied to the star count.

@@ -28,10 +28,12 @@ public class Soundmanger : MonoBehaviour {
 		} 
 	}
 	public void GetSoundBullet(){
-		StartCoroutine(SoundBullet(_valueget));
-		_valueget++;
-		if (_valueget == lissound.Count) {
-			_valueget=0;
+		if (_pnensound) {
+			StartCoroutine(SoundBullet(_valueget));
+			_valueget++;
+			if (_valueget == lissound.Count) {
+				_valueget=0;
+			}
 		}
 	}
 	public IEnumerator SoundBullet(int _valueget){

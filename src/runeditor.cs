@@ -67,6 +67,8 @@ public class runeditor : MonoBehaviour
                     Create();
                 }
             }
+            lastx = transform.position.x;
+            lasty = transform.position.y;
         }
     }
     void Getnew()

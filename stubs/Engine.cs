@@ -91,6 +91,7 @@ namespace UnityEngine
             if (r.Advance()) Engine.routines.Add(r);
             return r;
         }
+        public void StopCoroutine(Coroutine routine) => Engine.routines.Remove(routine);
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.now + time));
     }
 
@@ -412,7 +413,7 @@ namespace UnityEngine
         public static float timeScale = 1f;
     }
 
-    public enum KeyCode { A, UpArrow, DownArrow, RightArrow, LeftArrow }
+    public enum KeyCode { Escape, UpArrow, DownArrow, RightArrow, LeftArrow }
 
     public static class Input
     {

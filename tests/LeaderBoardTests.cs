@@ -9,7 +9,7 @@ public class LeaderBoardTests
         using var game = new Game();
         PlayerPrefs.SetInt("hightscore", 1234);
         Assert.Contains("signed in", game.Do("click score"));
-        Assert.Contains("leaderboard YOUR_LEADERBOARD_ID: local player 1234", game.Do("click board"));
+        Assert.Contains("leaderboard bestscore: local player 1234", game.Do("click board"));
         Assert.Contains("signed out", game.Do("click logout"));
         Assert.False(Social.localUser.authenticated);
         PlayerPrefs.SetInt("hightscore", 2000);

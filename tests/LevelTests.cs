@@ -101,6 +101,14 @@ public class LevelTests
         }
         Assert.Equal(2, blinks.Count);
 
+        // bumped into the player, it passes through and is solid again once apart
+        enemy.transform.position = new Vector3(2.28f, 0.52f, 0);
+        game.Do("wait 0.1");
+        Assert.True(enemy.GetComponent<BoxCollider2D>().isTrigger);
+        enemy.transform.position = new Vector3(3f, 3.96f, 0);
+        game.Do("wait 0.6");
+        Assert.False(enemy.GetComponent<BoxCollider2D>().isTrigger);
+
         // shut in by bricks on every side, it keeps turning
         enemy.transform.position = new Vector3(3f, 3.96f, 0);
         foreach (var (c, r) in new[] { (11, 7), (12, 7), (13, 7), (14, 7), (11, 8), (14, 8), (11, 9), (14, 9), (11, 10), (12, 10), (13, 10), (14, 10) })

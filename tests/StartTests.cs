@@ -77,12 +77,12 @@ public class StartTests
     }
 
     [Fact]
-    public void The_A_key_opens_the_exit_panel_in_the_main_menu_and_closes_it_again()
+    public void The_back_key_opens_the_exit_panel_in_the_main_menu_and_closes_it_again()
     {
         using var game = new Game();
-        game.Do("press A", "wait 0.1");
+        game.Do("press Escape", "wait 0.1");
         Assert.Contains("exitpanel", game.Do("show"));
-        game.Do("release A", "wait 0.1", "press A", "wait 0.1");
+        game.Do("release Escape", "wait 0.1", "press Escape", "wait 0.1");
         Assert.DoesNotContain("exitpanel", game.Do("show"));
     }
 
@@ -107,7 +107,7 @@ public class StartTests
     public void Exit_quits()
     {
         using var game = new Game();
-        game.Do("press A", "wait 0.1", "click exit");
+        game.Do("press Escape", "wait 0.1", "click exit");
         Assert.True(Engine.quit);
     }
 
@@ -119,6 +119,8 @@ public class StartTests
         Assert.Equal("brush 0.72 0.48\ntile iron 0.48 0.48\n", game.Do("show"));
         game.Do("move 0.96 0.72", "wait");
         Assert.Equal("brush 0.96 0.72\ntile iron 0.48 0.48\n", game.Do("show"));
+        game.Do("move 1.2 0.72", "wait");
+        Assert.Equal("brush 1.20 0.72\ntile iron 0.48 0.48\ntile iron 0.96 0.72\n", game.Do("show"));
 
         Scene.brush.transform.position = new Vector3(1.3f, 0.8f, 5f);
         game.Do("wait");
