@@ -20,7 +20,7 @@ public class Canvatword : MonoBehaviour {
 			item.gameObject.SetActive(false);
 		}
 	}
-	public void ShowGame(Transform position,float _score){
+	public void ShowScore(Transform position,float _score){
 		if (_score == 500) {
 			scoreitem += _score;
 		}

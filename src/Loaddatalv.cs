@@ -13,7 +13,7 @@ public class Loaddatalv : MonoBehaviour {
 		Instance = this;
 	}
 	//file datalv + lv: one line for each type, the stars split by spaces
-	public void LaychuName(int lv){
+	public void Loadlv(int lv){
 		string[] lines = (Resources.Load ("datalv" + lv) as TextAsset).ToString ().Split ('\n');
 		countemty1 = GetListemty (lines [0]);
 		countemty2 = GetListemty (lines [1]);

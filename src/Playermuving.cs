@@ -355,7 +355,7 @@ public class Playermuving : MonoBehaviour
             Destroy(other.gameObject);
             // other.transform is still usable here because Destroy takes effect at the end of the
             // frame.
-            Canvatword.Instance.ShowGame(other.transform,500f);
+            Canvatword.Instance.ShowScore(other.transform,500f);
         }
      
         else if(other.gameObject.tag == "item_dieall")
@@ -372,7 +372,7 @@ public class Playermuving : MonoBehaviour
                 UImanager.Instance.LostMenu(true);
             }
             Destroy(other.gameObject);
-            Canvatword.Instance.ShowGame(other.transform,500f);
+            Canvatword.Instance.ShowScore(other.transform,500f);
 
         }
         else if(other.gameObject.tag == "item_Freeze")
@@ -381,7 +381,7 @@ public class Playermuving : MonoBehaviour
             PlaysoundItem();
             ManaGer.Instance.StartCoroutine(ManaGer.Instance.DelayItem_itemFreeze());
             Destroy(other.gameObject);
-            Canvatword.Instance.ShowGame(other.transform,500f);
+            Canvatword.Instance.ShowScore(other.transform,500f);
         }
         else if(other.gameObject.tag == "item_life")
         {
@@ -389,7 +389,7 @@ public class Playermuving : MonoBehaviour
             PlaysoundItem();
             _life++;
             UImanager.Instance.GetTexLife(_life);
-            Canvatword.Instance.ShowGame(other.transform,500f);
+            Canvatword.Instance.ShowScore(other.transform,500f);
             Destroy(other.gameObject);
 
         }
@@ -399,7 +399,7 @@ public class Playermuving : MonoBehaviour
             PlaysoundItem();
             ManaGer.Instance.StartCoroutine(ManaGer.Instance.Delayshowboss());
             Destroy(other.gameObject);
-            Canvatword.Instance.ShowGame(other.transform,500f);
+            Canvatword.Instance.ShowScore(other.transform,500f);
         }
         else if(other.gameObject.tag =="item_star")
         {
@@ -413,13 +413,13 @@ public class Playermuving : MonoBehaviour
 
             }
             Destroy(other.gameObject);
-            Canvatword.Instance.ShowGame(other.transform,500f);
+            Canvatword.Instance.ShowScore(other.transform,500f);
         }
         else if (other.gameObject.tag == "item_gun2")
         {
             ManaGer.Instance.listgameitem.Remove(other.gameObject);
             PlaysoundItem();
-            Canvatword.Instance.ShowGame(other.transform,500f);
+            Canvatword.Instance.ShowScore(other.transform,500f);
             // Jumps straight to the top level, which allows two bullets at once.
             _star = 3;
             StartCoroutine(DelayStarGeAnimation());

@@ -110,7 +110,7 @@ public class UImanager : MonoBehaviour
             GetComponent<Animator>().SetTrigger("play");
             select = getinttext;
             ManaGer.Instance.PlayAgain(getinttext);
-            Loaddatalv.Instance.LaychuName(getinttext);
+            Loaddatalv.Instance.Loadlv(getinttext);
             _txtlost.gameObject.SetActive(false);
             _mainmenu.gameObject.SetActive(false);
             _sowmenusceen.gameObject.SetActive(true);

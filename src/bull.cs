@@ -89,7 +89,7 @@ public class bull : MonoBehaviour
         {
             score = 400;
         }
-        Canvatword.Instance.ShowGame(emty.transform, score);
+        Canvatword.Instance.ShowScore(emty.transform, score);
         if (ManaGer.Instance._emtyinsceen.Count == 0 && ManaGer._countemty == 0)
         {
             UImanager.Instance.LostMenu(true);
