@@ -98,7 +98,7 @@ public class Playermuving : MonoBehaviour
     {
         if (_ismuving&&Time.timeScale!=0)
         {
-            if (Soundmanger._pnensound)
+            if (Soundmanger._opensound)
             {
                 soundmuving.SetActive(true);
             }
@@ -321,7 +321,7 @@ public class Playermuving : MonoBehaviour
     /// Invulnerability for delay seconds, checked in half-second steps so it ends early if the game
     /// stops. Does nothing if already invulnerable, so a second pickup does not extend it.
     /// </summary>
-    IEnumerator GetItemNevedie(int delay)
+    IEnumerator GetItemNeverdie(int delay)
     {
         if(_neverdie == false)
         {
@@ -347,11 +347,11 @@ public class Playermuving : MonoBehaviour
         {
             PlaysoundItem();
             ManaGer.Instance.listgameitem.Remove(other.gameObject);
-            if (Soundmanger._pnensound)
+            if (Soundmanger._opensound)
             {
                 Camera.main.transform.GetChild(4).gameObject.GetComponent<AudioSource>().Play();
             }
-            StartCoroutine(GetItemNevedie(20));
+            StartCoroutine(GetItemNeverdie(20));
             Destroy(other.gameObject);
             // other.transform is still usable here because Destroy takes effect at the end of the
             // frame.
@@ -429,7 +429,7 @@ public class Playermuving : MonoBehaviour
 
     private void PlaysoundItem()
     {
-        if (Soundmanger._pnensound)
+        if (Soundmanger._opensound)
         {
             Camera.main.transform.GetChild(5).gameObject.GetComponent<AudioSource>().Play();
         }

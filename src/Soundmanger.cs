@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 public class Soundmanger : MonoBehaviour {
 
-	public static bool _pnensound;
+	public static bool _opensound;
 	public static Soundmanger Instance;
 	public List<GameObject> lissound=new List<GameObject>();
 	private int _valueget;
@@ -23,12 +23,12 @@ public class Soundmanger : MonoBehaviour {
 	}
 	//intro
 	public void Playsownditro(){
-		if (_pnensound) {
+		if (_opensound) {
 			transform.GetChild (0).gameObject.GetComponent<AudioSource> ().Play ();
 		} 
 	}
 	public void GetSoundBullet(){
-		if (_pnensound) {
+		if (_opensound) {
 			StartCoroutine(SoundBullet(_valueget));
 			_valueget++;
 			if (_valueget == lissound.Count) {
@@ -44,7 +44,7 @@ public class Soundmanger : MonoBehaviour {
 	}
 	//win
 	public void PlaysowWin(){
-		if (_pnensound) {
+		if (_opensound) {
 			transform.GetChild (6).gameObject.GetComponent<AudioSource> ().Play ();
 		}
 	}

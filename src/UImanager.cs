@@ -148,7 +148,7 @@ public class UImanager : MonoBehaviour
         // fixed wait used on a win.
         if(!win)
         {
-            if(Soundmanger._pnensound == true)
+            if(Soundmanger._opensound == true)
             {
                Camera.main.gameObject.transform.GetChild(8).gameObject.GetComponent<AudioSource>().Play(); 
             }
@@ -330,7 +330,7 @@ public class UImanager : MonoBehaviour
         // overwritten below; this comparison must come first, or the effect never plays.
         if(int.Parse(_txt_nowscore.text) > PlayerPrefs.GetInt("hightscore")) 
 	    {
-            if(Soundmanger._pnensound == true)
+            if(Soundmanger._opensound == true)
             {
                 Camera.main.gameObject.transform.GetChild(12).gameObject.GetComponent<AudioSource>().Play(); 
             }
@@ -429,15 +429,15 @@ public class UImanager : MonoBehaviour
         {
             PlayerPrefs.SetInt("soundmanager", 0);
             PlayerPrefs.Save();
-            Soundmanger._pnensound = false;
+            Soundmanger._opensound = false;
         }
         else
         {
             PlayerPrefs.SetInt("soundmanager", 1);
             PlayerPrefs.Save();
-            Soundmanger._pnensound = true;
+            Soundmanger._opensound = true;
         }
-        if(Soundmanger._pnensound)
+        if(Soundmanger._opensound)
         {
             _soundseting.transform.GetChild(0).gameObject.SetActive(false);
             _soundseting.transform.GetChild(1).gameObject.SetActive(true);
@@ -456,13 +456,13 @@ public class UImanager : MonoBehaviour
         // icons.
         if(PlayerPrefs.GetInt("soundmanager") == 1)
         {
-            Soundmanger._pnensound = true;
+            Soundmanger._opensound = true;
             _soundseting.transform.GetChild(0).gameObject.SetActive(false);
             _soundseting.transform.GetChild(1).gameObject.SetActive(true);
         } 
         else
         {
-            Soundmanger._pnensound = false;
+            Soundmanger._opensound = false;
             _soundseting.transform.GetChild(0).gameObject.SetActive(true);
             _soundseting.transform.GetChild(1).gameObject.SetActive(false);
         }
@@ -525,11 +525,11 @@ public class UImanager : MonoBehaviour
         }
         // This depends on a fixed child path in the hierarchy; every grandchild there becomes one
         // level button, in order.
-        foreach(Transform listmenuu in transform.GetChild(1).gameObject.transform.GetChild(2).transform.GetChild(0).transform)
+        foreach(Transform pagelv in transform.GetChild(1).gameObject.transform.GetChild(2).transform.GetChild(0).transform)
         {
-            foreach(Transform listmenulvl in listmenuu.transform)
+            foreach(Transform buttonlv in pagelv.transform)
             {
-                listmenu.Add(listmenulvl.gameObject);
+                listmenu.Add(buttonlv.gameObject);
             }
         }
         Color _showcolor = new Color();
@@ -620,7 +620,7 @@ public class UImanager : MonoBehaviour
     }
     public void SoundStar()
     {
-        if(Soundmanger._pnensound == true)
+        if(Soundmanger._opensound == true)
         {
              GetComponent<AudioSource>().Play();
         }

@@ -32,7 +32,7 @@ public class UImanagerinput : MonoBehaviour
         // again.
         if (alow)
         {    alow = false;
-            if (Soundmanger._pnensound)
+            if (Soundmanger._opensound)
             {
                 Camera.main.gameObject.transform.GetChild(11).gameObject.GetComponent<AudioSource>().Play();
             }
@@ -57,9 +57,9 @@ public class UImanagerinput : MonoBehaviour
       
     }
 
-    public void GetStyle(int _valuecchecksryle)
+    public void GetStyle(int _style)
     {
-        _valuecheck = _valuecchecksryle;
+        _valuecheck = _style;
     }
     void OurtCheck()
     {
@@ -73,8 +73,8 @@ public class UImanagerinput : MonoBehaviour
           
         }
     }
-    public void OpenRating(string ulr)
+    public void OpenRating(string url)
     {
-        Application.OpenURL(ulr);
+        Application.OpenURL(url);
     }
 }

@@ -29,18 +29,18 @@ public class StartTests
     public void Sound_toggles_switch_sound_and_icons_and_a_new_run_keeps_the_choice()
     {
         using var game = new Game();
-        Assert.True(Soundmanger._pnensound);
+        Assert.True(Soundmanger._opensound);
         game.Do("click menusound", "wait 1");
-        Assert.False(Soundmanger._pnensound);
+        Assert.False(Soundmanger._opensound);
         Assert.True(Scene.buttons["menusound"].transform.GetChild(0).gameObject.activeSelf);
         Assert.False(Scene.buttons["menusound"].transform.GetChild(1).gameObject.activeSelf);
         Assert.DoesNotContain("sound", game.Do("click level 1", "wait 1"));
 
         game.Restart();
-        Assert.False(Soundmanger._pnensound);
+        Assert.False(Soundmanger._opensound);
         Assert.True(Scene.buttons["sound"].transform.GetChild(0).gameObject.activeSelf);
         game.Do("click sound", "wait 1");
-        Assert.True(Soundmanger._pnensound);
+        Assert.True(Soundmanger._opensound);
         Assert.True(Scene.buttons["sound"].transform.GetChild(1).gameObject.activeSelf);
         Assert.Contains("sound intro", game.Do("click level 1", "wait 1"));
     }
