@@ -14,10 +14,10 @@ public class Loaddatajson : MonoBehaviour {
 	//object
 	public GameObject showads;
 	private string jsondata;
-	private string urlimg;
+	private string urlgame;
 	private string urlicon;
 	private List<Listgame> Listlinkgame = new List<Listgame> ();
-	private int valuechek;
+	private int numbergame;
 	//settings: the connection check and the list of games
 	public string urlcheck = "http://google.com";
 	public string urlmoregame = "http://203.0.113.10/moregame.txt";
@@ -26,10 +26,10 @@ public class Loaddatajson : MonoBehaviour {
 		StartCoroutine (checkInternetConnection ());
 	}
 	public void ShowGameADS(){
-		int randumgame = UnityEngine.Random.Range (0, valuechek);
+		int randumgame = UnityEngine.Random.Range (0, numbergame);
 
 		showads.transform.Find("name").gameObject.GetComponent<Text>().text=Listlinkgame[randumgame].Name;
-		urlimg=Listlinkgame[randumgame].Link;
+		urlgame=Listlinkgame[randumgame].Link;
 		urlicon = Listlinkgame [randumgame].Linkimg;
 		StartCoroutine (Getimage ());
 	}
@@ -45,7 +45,7 @@ public class Loaddatajson : MonoBehaviour {
 		}
 	}
 	public void ClicAds(){
-		Application.OpenURL (urlimg);
+		Application.OpenURL (urlgame);
 	}
 	//call image
 	IEnumerator Getimage(){
@@ -61,8 +61,8 @@ public class Loaddatajson : MonoBehaviour {
 		Dictionary<string,object> Dictmoregame= (Dictionary<string,object>) dict["moregame"];
 		Dictionary<string,object> Dictamount= (Dictionary<string,object>)dict["amount"];
 		Dictionary<string,object> detail= (Dictionary<string,object>)Dictmoregame["1"];
-		valuechek = Int32.Parse(Dictamount["number"].ToString());
-		for (int i = 1; i <= valuechek; i++) {
+		numbergame = Int32.Parse(Dictamount["number"].ToString());
+		for (int i = 1; i <= numbergame; i++) {
 			Dictionary<string,object> moreitem= (Dictionary<string,object>)Dictmoregame[i.ToString()];
 			Listgame listitem=new Listgame(moreitem["name"].ToString(),moreitem["link"].ToString(),moreitem["icon"].ToString());
 			Listlinkgame.Add(listitem);
