@@ -33,7 +33,7 @@ public class Emty : MonoBehaviour
     private float _timeforfire;
     private StylemuvingEmty stylemuving;
 
-    private GameObject _file;
+    private GameObject _bullet;
     float _delayshowitem;
     public int _starenamy;
 
@@ -82,14 +82,14 @@ public class Emty : MonoBehaviour
             // Fires once every _timedelay seconds of play; the timer stops while paused or frozen.
             if (_timeforfire > _timedelay)
             {
-                _file = ManaGer.Instance.GetBulletEmty();
-                _file.transform.position = _gun.transform.position;
-                _file.transform.rotation = transform.transform.GetChild(0).gameObject.transform.rotation;
-                _file.SetActive(true);
+                _bullet = ManaGer.Instance.GetBulletEmty();
+                _bullet.transform.position = _gun.transform.position;
+                _bullet.transform.rotation = transform.transform.GetChild(0).gameObject.transform.rotation;
+                _bullet.SetActive(true);
                 if (gameObject.name == "Emty_gun(Clone)")
                 {
                     // The gun variant's bullets get speed 10.
-                    _file.gameObject.GetComponent<bull>()._speed = 10;
+                    _bullet.gameObject.GetComponent<bull>()._speed = 10;
                 }
                 _timeforfire = 0;
             }
@@ -209,30 +209,30 @@ public class Emty : MonoBehaviour
         // Snaps x to the nearest multiple of 0.12 from 0.12 to 6.0 (50 steps), keeping movement on
         // grid lanes. Strict < keeps the lower value on a tie.
         float xx = 0.12f;
-        float xvalue = 0.12f;
-        float distinctmin = Vector2.Distance(new Vector2(this.transform.position.x, 0), new Vector2(xvalue, 0));
+        float gridvalue = 0.12f;
+        float distancemin = Vector2.Distance(new Vector2(this.transform.position.x, 0), new Vector2(gridvalue, 0));
         for (int x = 0; x < 50; x++)
         {
-            if (Vector2.Distance(new Vector2(this.transform.position.x, 0), new Vector2(xvalue, 0)) < distinctmin)
+            if (Vector2.Distance(new Vector2(this.transform.position.x, 0), new Vector2(gridvalue, 0)) < distancemin)
             {
-                distinctmin = Vector2.Distance(new Vector2(this.transform.position.x, 0), new Vector2(xvalue, 0));
-                xx = xvalue;
+                distancemin = Vector2.Distance(new Vector2(this.transform.position.x, 0), new Vector2(gridvalue, 0));
+                xx = gridvalue;
             }
-            xvalue += 0.12f;
+            gridvalue += 0.12f;
         }
 
         // Same for y, with 52 steps from 0.12 to 6.24.
         float yy = 0.12f;
-        xvalue = 0.12f;
-        distinctmin = Vector2.Distance(new Vector2(0, this.transform.position.y), new Vector2(0, xvalue));
+        gridvalue = 0.12f;
+        distancemin = Vector2.Distance(new Vector2(0, this.transform.position.y), new Vector2(0, gridvalue));
         for (int y = 0; y < 52; y++)
         {
-            if (Vector2.Distance(new Vector2(0, this.transform.position.y), new Vector2(0, xvalue)) < distinctmin)
+            if (Vector2.Distance(new Vector2(0, this.transform.position.y), new Vector2(0, gridvalue)) < distancemin)
             {
-                distinctmin = Vector2.Distance(new Vector2(0, this.transform.position.y), new Vector2(0, xvalue));
-                yy = xvalue;
+                distancemin = Vector2.Distance(new Vector2(0, this.transform.position.y), new Vector2(0, gridvalue));
+                yy = gridvalue;
             }
-            xvalue += 0.12f;
+            gridvalue += 0.12f;
         }
         transform.position = new Vector2(xx, yy);
 

@@ -35,7 +35,7 @@ public class ManaGer : MonoBehaviour {
 	public List<GameObject> _emtyinsceen=new List<GameObject>();
 	//creat emty and control
 	public float _delayforcreateemty=1.5f;
-	private float _chekwhow;
+	private float _timeforcreateemty;
 	public GameObject _bettent;
 	public List<GameObject> allitem=new List<GameObject>();
 	private float _xposition;
@@ -138,9 +138,9 @@ public class ManaGer : MonoBehaviour {
 	void Update () {
 		if (_isplay) {
 			if (_emtyinsceen.Count < 4) {
-				_chekwhow += Time.deltaTime;
-				if (_chekwhow >= _delayforcreateemty) {
-					_chekwhow = 0;
+				_timeforcreateemty += Time.deltaTime;
+				if (_timeforcreateemty >= _delayforcreateemty) {
+					_timeforcreateemty = 0;
 					if (_countemty > 0) {
 						_countemty--;
 						UImanager.Instance.Disnable (_countemty);
@@ -197,8 +197,8 @@ public class ManaGer : MonoBehaviour {
 		_xdetal = 0;
 		_ydetal = 6;
 		foreach (var item in darray) {
-			string _moouie = item.ToString ();
-			switch (_moouie) {
+			string _cell = item.ToString ();
+			switch (_cell) {
 			case "1":
 				create = _tille;
 				break;
@@ -214,12 +214,12 @@ public class ManaGer : MonoBehaviour {
 			default:
 				break;
 			}
-			if(_moouie=="1" || _moouie=="2" || _moouie=="3" || _moouie=="4" ){
+			if(_cell=="1" || _cell=="2" || _cell=="3" || _cell=="4" ){
 				maplv.Add(Instantiate(create,new Vector2(_xdetal,_ydetal),
 					transform.rotation));
 			}
 			_xdetal += 0.24f;
-			if (_moouie == "\n") {
+			if (_cell == "\n") {
 				_xdetal = 0;
 				_ydetal -= 0.24f;
 			}
@@ -255,8 +255,8 @@ public class ManaGer : MonoBehaviour {
 	}
 	public void Itemdestroiallitem(){
 		for (int i = 0; i < _emtyinsceen.Count; i++) {
-			GameObject meke=Instantiate(makeeffct,_emtyinsceen[i].gameObject.transform.position,transform.rotation);
-			meke.transform.localScale+=new Vector3(1,1,1);
+			GameObject effect=Instantiate(makeeffct,_emtyinsceen[i].gameObject.transform.position,transform.rotation);
+			effect.transform.localScale+=new Vector3(1,1,1);
 			Destroy (_emtyinsceen[i]);
 		}
 		_emtyinsceen.Clear ();
