@@ -14,27 +14,27 @@ public class managercamera : MonoBehaviour
 
     void EnableCamera()
     {   
-        float width = (float)Screen.width / (float)Screen.height;
-        float roundA = Mathf.Round(width * 100) / 100;
+        float aspect = (float)Screen.width / (float)Screen.height;
+        float roundaspect = Mathf.Round(aspect * 100) / 100;
         // Exact float equality only works because both sides are rounded to two places; aspects
         // not listed fall back to 3.34.
-        if(roundA == 1.67f)
+        if(roundaspect == 1.67f)
         {
             GetComponent<Camera>().orthographicSize = 3.34f;
         } 
-        else if(roundA == 1.78f)
+        else if(roundaspect == 1.78f)
         {
             GetComponent<Camera>().orthographicSize = 3.45f;
         }
-        else if(roundA == 1.71f)
+        else if(roundaspect == 1.71f)
         {
             GetComponent<Camera>().orthographicSize = 3.55f;
         }
-        else if(roundA == 1.6f)
+        else if(roundaspect == 1.6f)
         {
             GetComponent<Camera>().orthographicSize = 3.65f;
         }
-        else if(roundA == 1.5f)
+        else if(roundaspect == 1.5f)
         {
             GetComponent<Camera>().orthographicSize = 3.6f;
         }

@@ -83,8 +83,8 @@ public class runeditor : MonoBehaviour
 
         // The tile goes at the previous position, not the current one, so the cell just left gets
         // painted.
-        GameObject sowshowtaget = Instantiate(bettew,new Vector2(lastx,lasty)  , transform.rotation) as GameObject;
-        sowshowtaget.transform.SetParent(parent);
+        GameObject tile = Instantiate(bettew,new Vector2(lastx,lasty)  , transform.rotation) as GameObject;
+        tile.transform.SetParent(parent);
 
         lastx = transform.position.x;
         lasty = transform.position.y;
