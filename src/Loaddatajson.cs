@@ -8,7 +8,6 @@ using Alledor.MiniJSONlordavio;
 
 
 public class Loaddatajson : MonoBehaviour {
-	private string _getdata;
 	//list
 	public List<object> socorelist;
 	//object
@@ -55,12 +54,9 @@ public class Loaddatajson : MonoBehaviour {
 	}
 	void LoadJson(){
 		Listlinkgame.Clear ();
-		var jsonTextFile = Resources.Load("jsondata") as TextAsset;
-		_getdata = jsondata;
-		var dict = Json.Deserialize (_getdata) as Dictionary<string, object>;
+		var dict = Json.Deserialize (jsondata) as Dictionary<string, object>;
 		Dictionary<string,object> Dictmoregame= (Dictionary<string,object>) dict["moregame"];
 		Dictionary<string,object> Dictamount= (Dictionary<string,object>)dict["amount"];
-		Dictionary<string,object> detail= (Dictionary<string,object>)Dictmoregame["1"];
 		numbergame = Int32.Parse(Dictamount["number"].ToString());
 		for (int i = 1; i <= numbergame; i++) {
 			Dictionary<string,object> moreitem= (Dictionary<string,object>)Dictmoregame[i.ToString()];

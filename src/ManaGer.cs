@@ -22,7 +22,7 @@ public class ManaGer : MonoBehaviour {
 	public static bool _isplay;
 	public static bool _gunx2;
 
-	private UnityEngine.Vector2 _vec2 = new Vector2 (0.12f, 0.12f);
+	private Vector2 _vec2 = new Vector2 (0.12f, 0.12f);
 	private GameObject _makeemty;
 	public int valueemty1;
 	public int valueemty2;

@@ -13,7 +13,7 @@ public class UImanager : MonoBehaviour
     public GameObject listshowcountemty;
     public static UImanager Instance;
 
-    public List<UnityEngine.GameObject> listmenu = new List<UnityEngine.GameObject>();
+    public List<GameObject> listmenu = new List<GameObject>();
     
 
     public GameObject _mainmenu;
@@ -76,9 +76,7 @@ public class UImanager : MonoBehaviour
         Debug.Log(texlv.text); 
         // texlv.text must hold a plain integer, or int.Parse throws; after level 5 this builds "6"
         // and opens it through PlayMenu.
-        int a = int.Parse(texlv.text) +1;
-
-        texlv.text = a.ToString();
+        texlv.text = (int.Parse(texlv.text) + 1).ToString();
         PlayMenu(texlv);
     }
     public void GettxtNowScore(int scoreadd)

@@ -14,7 +14,7 @@ public class managercamera : MonoBehaviour
 
     void EnableCamera()
     {   
-        float aspect = (float)Screen.width / (float)Screen.height;
+        float aspect = (float)Screen.width / Screen.height;
         float roundaspect = Mathf.Round(aspect * 100) / 100;
         // Exact float equality only works because both sides are rounded to two places; aspects
         // not listed fall back to 3.34.

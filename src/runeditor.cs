@@ -83,7 +83,7 @@ public class runeditor : MonoBehaviour
 
         // The tile goes at the previous position, not the current one, so the cell just left gets
         // painted.
-        GameObject tile = Instantiate(bettew,new Vector2(lastx,lasty)  , transform.rotation) as GameObject;
+        GameObject tile = Instantiate(bettew,new Vector2(lastx,lasty)  , transform.rotation);
         tile.transform.SetParent(parent);
 
         lastx = transform.position.x;
