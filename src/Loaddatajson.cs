@@ -57,6 +57,7 @@ public class Loaddatajson : MonoBehaviour {
 		var dict = Json.Deserialize (jsondata) as Dictionary<string, object>;
 		Dictionary<string,object> Dictmoregame= (Dictionary<string,object>) dict["moregame"];
 		Dictionary<string,object> Dictamount= (Dictionary<string,object>)dict["amount"];
+		Dictionary<string,object> detail= (Dictionary<string,object>)Dictmoregame["1"];
 		numbergame = Int32.Parse(Dictamount["number"].ToString());
 		for (int i = 1; i <= numbergame; i++) {
 			Dictionary<string,object> moreitem= (Dictionary<string,object>)Dictmoregame[i.ToString()];
